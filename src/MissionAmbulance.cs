@@ -49,9 +49,9 @@ public class MissionAmbulance : MonoBehaviour
        
         currentMission = mission[num];
 
-        // Start and finish are drawn separately, so they can be the same stop point.
+        // The finish is drawn among the other stop points, so it is never the start.
         randomStartNum = Random.Range(0, pointsList.stopPoints.Count);
-        randomFinishNum = Random.Range(0, pointsList.stopPoints.Count);
+        randomFinishNum = (randomStartNum + Random.Range(1, pointsList.stopPoints.Count)) % pointsList.stopPoints.Count;
 
         randomStartPoint = false;
         randomFinishPoint = false;

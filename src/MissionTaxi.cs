@@ -47,9 +47,9 @@ public class MissionTaxi : MonoBehaviour
        
         currentMission = mission[num];
 
-        // Pickup and drop-off indices are drawn independently and may be equal.
+        // The drop-off is drawn among the other stop points, so it never equals the pickup.
         randomStartNum = Random.Range(0, pointsList.stopPoints.Count);
-        randomFinishNum = Random.Range(0, pointsList.stopPoints.Count);
+        randomFinishNum = (randomStartNum + Random.Range(1, pointsList.stopPoints.Count)) % pointsList.stopPoints.Count;
 
         randomStartPoint = false;
         randomFinishPoint = false;
