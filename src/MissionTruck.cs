@@ -97,13 +97,12 @@ public class MissionTruck : MonoBehaviour
         currentMission.finishPoint.SetActive(false);
         if (randomFinishPoint)
         {
+            Destroy(currentMission.finishPoint.GetComponent<PointTruck>());
             currentMission.finishPoint = null;
         }
 
         if (randomCargoDestPoint)
         {
-            // The random cargo destination is a prop point, which may not have a PointTruck.
-            Destroy(currentMission.cargoDestPoint.GetComponent<PointTruck>());
             currentMission.cargoDestPoint = null;
         }
 
