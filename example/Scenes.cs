@@ -23,7 +23,7 @@ public static class MenuScene
         MainMenu menu = new GameObject("MainMenu").AddComponent<MainMenu>();
         menu.btnNoAds = new GameObject("BtnNoAds");
         menu.btnShop = new GameObject("BtnShop");
-        menu.btnRate = new GameObject("BtnRate");
+        menu.btnRate = CityScene.Hidden(new GameObject("BtnRate"));
         menu.btnLang = new GameObject("BtnLang");
         menu.loading = CityScene.Hidden(new GameObject("Loading"));
         menu.gameSceneName = "City";

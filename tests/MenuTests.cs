@@ -19,7 +19,7 @@ public class MenuTests : SceneTest
     [Theory]
     [InlineData(Market.GooglePlay, true, "Open URL: market://search?q=pub:Example\n")]
     [InlineData(Market.Amazon, false, "Open URL: amzn://apps/android?showAll=1&p=com.example.city\n")]
-    [InlineData(null, true, "")]
+    [InlineData(null, false, "")]
     public void RateAndMoreFollowTheMarket(Market? market, bool rateShown, string moreOpens)
     {
         MainMenu menu = MenuScene.Build(market);
