@@ -118,7 +118,6 @@ public class MissionManager : MonoBehaviour
     /// </summary>
     public void AddMoney(int coins)
     {
-        string PlayerPrefKey = "SaveSelectorDataCharF";
         if (PlayerPrefs.HasKey(PlayerPrefKey))
         {
      
