@@ -143,7 +143,7 @@ public class Offence : MonoBehaviour
     {
         foreach (GameObject p in stars)
         {
-            p.gameObject.SetActive(false);
+            p.SetActive(false);
         }
         // stars must hold at least 3 entries, or ShowStars(3) goes out of range.
         for (int i = 0; i < num; i++)
