@@ -32,6 +32,6 @@ public class MiniMap : MonoBehaviour
         playerIndicatorTransform.rotation = Quaternion.Euler(90, mainCharacter.eulerAngles.y, 0);
 
         miniMapCamera.position = new Vector3(mainCharacter.position.x, 600, mainCharacter.position.z);
-        miniMapCamera.rotation = Quaternion.Euler(90, mainCharacter.transform.eulerAngles.y, 0);
+        miniMapCamera.rotation = Quaternion.Euler(90, mainCharacter.eulerAngles.y, 0);
     }
 }
